@@ -1,0 +1,16 @@
+using UnityEngine;
+
+/// <summary>
+/// One ad slot as delivered by the ad server, holding its link, image, position and refresh time.
+/// </summary>
+public class AdStruct
+{
+	public string slotid { get; set; }
+	public bool active { get; set; }
+	public string adurl { get; set; }
+	public string imgurl { get; set; }
+	public string hd { get; set; }
+	public float x { get; set; }
+	public float y { get; set; }
+	public int updatetime { get; set; }
+}
