@@ -24,6 +24,10 @@ public class GameManager : MonoBehaviour {
 	}
 	public static void instantiate()
     {
+		if (FindObjectsOfType<GameManager>().Length == 0)
+		{
+			new GameObject("GameManager").AddComponent<GameManager>();
+		}
     }
 	
 	public string GetPreAdURL(int bannerID = 0)

@@ -22,6 +22,10 @@ public class NewMiniMapCtrl : MonoBehaviour
 	
 	public void OnMapShow()
 	{
+		RefreshStartPoint();
+		RefreshToPoint();
+		HideStartFinishSmalMarkers();
+		RefreshScales();
 	}
 	
 	/// <summary>
@@ -225,9 +229,7 @@ public class NewMiniMapCtrl : MonoBehaviour
  		if (toPoint)
  		{
  			Vector3 pos = toPoint.transform.position;
- 			// The finish marker takes its height from the start marker, so FromMarker must be set
- 			// here.
- 			pos.y =  FromMarker.transform.position.y;
+ 			pos.y =  ToMarker.transform.position.y;
  			ToMarker.transform.position = pos;
  		}
  		else

@@ -31,15 +31,13 @@ public class PauseGame : MonoBehaviour {
 	{
 		if (Input.GetKeyDown(KeyCode.Escape)) 
 		{
-			// The first Escape press pauses, and because isNowPaused is then set, the same press
-			// also opens the pre-close overlay.
+			// The first Escape press pauses; a press while paused opens the pre-close overlay.
 			if( !isNowPaused && Motorcycle_Controller.Instance && Motorcycle_Controller.Instance.isPlayerLive)
 			{	
 				NGUI_ScreenManager.Instance.AddOverlayScreen("IngamePause");
 				PauseDo();
 			}
-			
-			if (isNowPaused)
+			else if (isNowPaused)
 			{
 				NGUI_ScreenManager.Instance.AddOverlayScreen("Preclose");
 			}
