@@ -52,13 +52,18 @@ public class GameTests
 		Assert.False(wnd.BtnNewPlaneInlockedObj.activeSelf);
 	}
 
+	static PauseGame PauseInGame()
+	{
+		new GameObject("Screens").AddComponent<NGUI_ScreenManager>().CurrentScreen = "Ingame";
+		new GameObject("Player").AddComponent<Motorcycle_Controller>();
+		return new GameObject("PauseGame").AddComponent<PauseGame>();
+	}
+
 	[Fact]
 	public void FocusLossPausesUntilUnPauseButNotDuringTheBrief()
 	{
-		NGUI_ScreenManager screens = new GameObject("Screens").AddComponent<NGUI_ScreenManager>();
-		screens.CurrentScreen = "Ingame";
-		new GameObject("Player").AddComponent<Motorcycle_Controller>();
-		PauseGame pause = new GameObject("PauseGame").AddComponent<PauseGame>();
+		PauseGame pause = PauseInGame();
+		NGUI_ScreenManager screens = NGUI_ScreenManager.Instance;
 		AudioSource music = new GameObject("Music").AddComponent<AudioSource>();
 		music.loop = true;
 		music.Play();
@@ -88,10 +93,8 @@ public class GameTests
 	[Fact]
 	public void EscapePausesThenOffersToQuit()
 	{
-		NGUI_ScreenManager screens = new GameObject("Screens").AddComponent<NGUI_ScreenManager>();
-		screens.CurrentScreen = "Ingame";
-		new GameObject("Player").AddComponent<Motorcycle_Controller>();
-		PauseGame pause = new GameObject("PauseGame").AddComponent<PauseGame>();
+		PauseGame pause = PauseInGame();
+		NGUI_ScreenManager screens = NGUI_ScreenManager.Instance;
 		Engine.Frame();
 
 		Engine.Press(KeyCode.Escape);
