@@ -61,7 +61,8 @@ public class GameManager : MonoBehaviour {
 		yield return wwwJSON;
 		JSONNode rootNode = JSON.Parse(wwwJSON.text);
 				
-		// Parse banner data
+		// Parse banner data; a failed request or a body that is not JSON gives no root node
+		if (rootNode != null)
 		foreach (JSONNode node in rootNode["slots"].AsArray)
 		{
 			string slotid = (string)node["slotid"];

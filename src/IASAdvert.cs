@@ -88,12 +88,16 @@ public class IASAdvert : MonoBehaviour
 		{
 			// The flag is set before the texture check, so a failed conversion is never retried.
 			hasConverted = true;
-			if (myLoader.texture != null)
+			// Each read of the loader's texture makes a new texture, so it is read once and destroyed
+			// after the copy.
+			Texture2D loaderTex = myLoader.texture;
+			if (loaderTex != null)
 			{
 				// Copies the image into a new ARGB32 texture without mipmaps.
-				tempTex = new Texture2D(myLoader.texture.width, myLoader.texture.height, TextureFormat.ARGB32, false);
+				tempTex = new Texture2D(loaderTex.width, loaderTex.height, TextureFormat.ARGB32, false);
 				myLoader.LoadImageIntoTexture(tempTex);
 				tempTex.Apply();
+				Destroy(loaderTex);
 			}
 			else
 			{

@@ -51,6 +51,7 @@ public class AdTests
 	public void AdvertSlotDownloadsItsImage(bool convertOnDemand)
 	{
 		IASAdvert.convertOnDemand = convertOnDemand;
+		int loadedTextures = Object.FindObjectsOfType<Texture2D>().Length;
 		IASAdvert advert = new GameObject("Advert").AddComponent<IASAdvert>();
 		advert.init(new AdStruct { slotid = "preclose_2", adurl = "http://ads.example/go/2", imgurl = "http://ads.example/ad/preclose_2.png?time=1" });
 
@@ -61,6 +62,7 @@ public class AdTests
 		Assert.Equal(convertOnDemand, advert.tempTex == null);
 		Assert.Equal(300, advert.getTexture().width);
 		Assert.Equal(250, advert.getTexture().height);
+		Assert.Equal(loadedTextures + 1, Object.FindObjectsOfType<Texture2D>().Length);
 		Assert.Equal("preclose_2", advert.getSlotName());
 		Assert.Equal("http://ads.example/go/2", advert.getLinkURL());
 	}

@@ -8,9 +8,17 @@ namespace SimpleJSON
 {
 	public static class JSON
 	{
+		// Text that is not JSON, an empty body included, gives null.
 		public static JSONNode Parse(string text)
 		{
-			return new JSONNode(JsonDocument.Parse(text).RootElement);
+			try
+			{
+				return new JSONNode(JsonDocument.Parse(text).RootElement);
+			}
+			catch (JsonException)
+			{
+				return null;
+			}
 		}
 	}
 

@@ -18,7 +18,12 @@ namespace UnityEngine
 
 		public static T[] FindObjectsOfType<T>() where T : Object
 		{
-			return GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).OfType<T>().ToArray();
+			return GameObject.scene.Where(g => g.activeSelf).SelectMany(g => g.components).Concat<Object>(Texture.loaded).OfType<T>().ToArray();
+		}
+
+		public static void Destroy(Object obj)
+		{
+			Texture.loaded.Remove(obj as Texture);
 		}
 	}
 

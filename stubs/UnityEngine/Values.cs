@@ -31,8 +31,16 @@ namespace UnityEngine
 
 	public enum KeyCode { None, Escape }
 
+	// A texture stays loaded until it is destroyed.
 	public class Texture : Object
 	{
+		internal static List<Texture> loaded = new List<Texture>();
+
+		public Texture()
+		{
+			loaded.Add(this);
+		}
+
 		public int width { get; internal set; }
 		public int height { get; internal set; }
 	}
