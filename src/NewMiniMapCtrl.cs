@@ -41,14 +41,12 @@ public class NewMiniMapCtrl : MonoBehaviour
 
 	    foreach (GameObject item in OtherAirPortMarkers)
 	    {
-	        float distFrom = 0;
-	        distFrom = Vector3.Distance(item.transform.position, FromMarker.transform.position);
+	        float distFrom = Vector3.Distance(item.transform.position, FromMarker.transform.position);
 	        if (distFrom < 500)
 	        {
 	            item.SetActive(false);
 	        }
-            float distTo = 0;
-	        distTo = Vector3.Distance(item.transform.position, ToMarker.transform.position);
+            float distTo = Vector3.Distance(item.transform.position, ToMarker.transform.position);
             if (distTo < 500)
             {
 	            item.SetActive(false);
@@ -182,15 +180,13 @@ public class NewMiniMapCtrl : MonoBehaviour
 		{
 			Vector3 pos = Motorcycle_Controller.Instance.body.transform.position;
 			Vector3 rot = Motorcycle_Controller.Instance.body.transform.eulerAngles;
-			Vector3 newRot = rot;
-			Vector3 newPos = pos;
 			
 			// The marker keeps its own height and takes only the player's horizontal position and
 			// rotation.
-			newPos.y = PlayerMarker.transform.position.y;
+			pos.y = PlayerMarker.transform.position.y;
 			
-			PlayerMarker.transform.position = newPos;
-			PlayerMarker.transform.eulerAngles = newRot;
+			PlayerMarker.transform.position = pos;
+			PlayerMarker.transform.eulerAngles = rot;
  		}
 	}
 	
