@@ -65,7 +65,7 @@ public class GameManager : MonoBehaviour {
 		if (rootNode != null)
 		foreach (JSONNode node in rootNode["slots"].AsArray)
 		{
-			string slotid = (string)node["slotid"];
+			string slotid = node["slotid"];
 			int bannerID;
 			// Slots whose id is empty, does not end in a digit, or ends in a digit outside the
 			// arrays are skipped.
@@ -75,8 +75,8 @@ public class GameManager : MonoBehaviour {
 			{
 				continue;
 			}
-			preBannerURL[bannerID] = (string)node["adurl"];
-			preBannerImageURL[bannerID] = (string)node["imgurl"];
+			preBannerURL[bannerID] = node["adurl"];
+			preBannerImageURL[bannerID] = node["imgurl"];
 			
 			// Strip the time component from the URL address
 			int queryIndex = preBannerImageURL[bannerID].IndexOf("?");

@@ -46,7 +46,7 @@ namespace SimpleJSON
 			get { return element.ValueKind == JsonValueKind.Array ? element.EnumerateArray().Select(e => new JSONNode(e)) : Enumerable.Empty<JSONNode>(); }
 		}
 
-		public static explicit operator string(JSONNode node)
+		public static implicit operator string(JSONNode node)
 		{
 			switch (node.element.ValueKind)
 			{
