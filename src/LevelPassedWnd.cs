@@ -15,19 +15,15 @@ public class LevelPassedWnd : MonoBehaviour {
 	/// </summary>
 	public void SetCurrentStars(int currentPassedAllStars)
 	{
-		int plainUnlockNeedStars_1 = 0;
-		int plainUnlockNeedStars_2 = 0;
-		int plainUnlockNeedStars_3 = 0;
-		
-		int currAsGm = GamemodeManager.Instance.CurrentGamemode;
+		int currentGamemode = GamemodeManager.Instance.CurrentGamemode;
 
 		// Reads planes 1 to 3 of the current game mode, so the list must hold at least four
 		// entries.
-		List<PlaneInfo> planeInfo = PlaneManager.Instance.PlaneData[currAsGm].GetPlane;
+		List<PlaneInfo> planeInfo = PlaneManager.Instance.PlaneData[currentGamemode].GetPlane;
 
-		plainUnlockNeedStars_1 = planeInfo[1].ReqStars;
-		plainUnlockNeedStars_2 = planeInfo[2].ReqStars;
-		plainUnlockNeedStars_3 = planeInfo[3].ReqStars;
+		int plainUnlockNeedStars_1 = planeInfo[1].ReqStars;
+		int plainUnlockNeedStars_2 = planeInfo[2].ReqStars;
+		int plainUnlockNeedStars_3 = planeInfo[3].ReqStars;
 		
 		Debug.Log("Plane need stars for unlock: \n plainUnlockNeedStars_1=" + plainUnlockNeedStars_1 + "\n plainUnlockNeedStars_2 = " +  plainUnlockNeedStars_2 + "\n plainUnlockNeedStars_3 = " + plainUnlockNeedStars_3);
 		Debug.Log("currentPassedAllStars = " + currentPassedAllStars);
