@@ -26,8 +26,8 @@ public class FixRatio : MonoBehaviour {
 		    float screenRatio = (float)Screen.width / Screen.height;
 			// With a starting scale of 2 by 1 on a 16:9 screen, the ratio is 0.5 and Y becomes 1 /
 			// 0.5 * 1.78 = 3.56.
-			float ratio = originalY / originalRatio * screenRatio;
-			transform.localScale = new Vector3(transform.localScale.x, ratio, 1);
+			float scaleY = originalY / originalRatio * screenRatio;
+			transform.localScale = new Vector3(transform.localScale.x, scaleY, 1);
 		}
 	}
 }
